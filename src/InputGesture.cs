@@ -155,8 +155,8 @@ public class InputGesture : MonoBehaviour
         for (int i = 0; i < Input.touches.Length; i++)
         {
             Vector2 pos = Input.touches[i].position;
-            // Compares with width, not x + width, so the right bound is 85% of the screen width.
-            if ((pos.x >= screenArea.x) && (pos.x <= screenArea.width))
+            // The swipe area reaches from 15% of the screen width to its right edge.
+            if ((pos.x >= screenArea.x) && (pos.x <= screenArea.x + screenArea.width))
             {
                 return new tTouch
                 {
@@ -177,7 +177,7 @@ public class InputGesture : MonoBehaviour
             {
                 Vector2 pos = Input.touches[i].position;
                 // The tracked finger counts as gone once it leaves the area.
-                if ((pos.x >= screenArea.x) && (pos.x <= screenArea.width))
+                if ((pos.x >= screenArea.x) && (pos.x <= screenArea.x + screenArea.width))
                 {
                     return new tTouch
                     {

@@ -99,7 +99,7 @@ public class SelectDifficulty : MonoBehaviour
 
         // Next appears only after a difficulty is picked, and stores it where the current game
         // mode reads it.
-        if (difficulty != GameDifficulty.NONE)
+        if (difficulty != GameDifficulty.NOT_SELECTED)
         {
             GUI.contentColor = textColor;
             GUI.Label(next, "Next", tekstStyle);

@@ -95,7 +95,7 @@ public class ShowRoundResult : MonoBehaviour
         {
             // Any result other than a draw or a player A win is shown as player B winning.
             string winnerName;
-            if (resultat == roundResult.PLAYER_A_WIN)
+            if (resultat == roundResult.PLAYER_A_WINS)
             {
                 winnerName = gameFlow.gameSettings.playerA.name;
             }
