@@ -37,18 +37,20 @@ public class Countdown : MonoBehaviour
 			return;
 		
 		string text = string.Empty;
+		// Time moves on in the Repaint pass alone, once a frame.
+		float dt = Event.current.type == EventType.Repaint ? Time.deltaTime : 0.0f;
 		
 		// Each digit fades at 0.5 alpha per second, so after the 2 second hold each takes 2
 		// seconds: about 8 seconds in all.
 		if (startDelay < 2.0f)
 		{
-			startDelay += Time.deltaTime;
+			startDelay += dt;
 			text = "3";
 			GUI.color = c3;
 		}
 		else if(c3.a > 0.0f)
 		{
-			c3.a -= 0.5f*Time.deltaTime;
+			c3.a -= 0.5f*dt;
 			if(c3.a < 0.0f)
 				c3.a = 0.0f;
 			
@@ -57,7 +59,7 @@ public class Countdown : MonoBehaviour
 		}
 		else if(c2.a > 0.0f)
 		{
-			c2.a -= 0.5f*Time.deltaTime;
+			c2.a -= 0.5f*dt;
 			if(c2.a < 0.0f)
 				c2.a = 0.0f;
 			
@@ -66,7 +68,7 @@ public class Countdown : MonoBehaviour
 		}
 		else if(c1.a > 0.0f)
 		{
-			c1.a -= 0.5f*Time.deltaTime;
+			c1.a -= 0.5f*dt;
 			if(c1.a < 0.0f)
 				c1.a = 0.0f;
 			

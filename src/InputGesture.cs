@@ -48,7 +48,12 @@ public class InputGesture : MonoBehaviour
     /// <summary>
     /// Height of 1 is never read; only x and width are used as the horizontal range.
     /// </summary>
-    private Rect screenArea = new Rect(Screen.width * 0.15f, 0, Screen.width * 0.85f, 1);
+    private Rect screenArea;
+
+    void Start()
+    {
+        screenArea = new Rect(Screen.width * 0.15f, 0, Screen.width * 0.85f, 1);
+    }
 
     // Update is called once per frame
     void Update()

@@ -72,14 +72,15 @@ public class SelectCharacter : MonoBehaviour
 	
     void OnGUI()
 	{
-        // Once Select is pressed, alpha drops by 0.5 per second, so the fade takes about two
-        // seconds from full opacity.
+        // Once Select is pressed, alpha drops by 0.5 per second in the Repaint pass, so the fade
+        // takes about two seconds from full opacity.
         if (characterSelected == true)
         {
             GUI.contentColor = fadeColor;
             GUI.backgroundColor = fadeColor;
             GUI.color = fadeColor;
-            fadeColor.a = fadeColor.a - 0.5f * Time.deltaTime;
+            if (Event.current.type == EventType.Repaint)
+                fadeColor.a = fadeColor.a - 0.5f * Time.deltaTime;
             // No scene is loaded for any other game mode, so the fade ends at zero with the screen
             // blank.
             if (fadeColor.a <= 0.0f)
@@ -100,8 +101,9 @@ public class SelectCharacter : MonoBehaviour
         // Until a fighter is tapped frameRect is an empty rectangle, so no frame is seen.
         GUI.DrawTexture(frameRect, frame);
 
-        // Buttons are invisible hit areas over the strip; the last one tapped wins and moves the
-        // highlight frame.
+        // Buttons are invisible hit areas over the strip; the last one tapped before Select wins
+        // and moves the highlight frame.
+        GUI.enabled = !characterSelected;
         if (GUI.Button(anri, string.Empty, GUIStyle.none))
         {
             characterNavn = "Anri";
@@ -162,6 +164,7 @@ public class SelectCharacter : MonoBehaviour
             characterNavn = "Tyrin";
             frameRect = tyrin;
         }
+        GUI.enabled = true;
 
         GUI.Label(selectButton, "Select", textStyle);
         // Select only reacts after a fighter is picked and only once; the label is drawn

@@ -13,14 +13,13 @@ public class SelectDifficulty : MonoBehaviour
     public GUIStyle tekstStyle;
 
     /// <summary>
-    /// These rectangles are set when the component is created, so they keep the screen size of that
-    /// moment.
+    /// These rectangles are set in Start, so they keep the screen size of that moment.
     /// </summary>
-    Rect screenTitle = new Rect(0, Screen.height * 0.2f, Screen.width, Screen.height * 0.1f);
-    Rect easy = new Rect(Screen.width * 0.1f, Screen.height * 0.5f, Screen.width * 0.2f, Screen.height * 0.1f);
-    Rect normal = new Rect(Screen.width * 0.4f, Screen.height * 0.5f, Screen.width * 0.2f, Screen.height * 0.1f);
-    Rect hard = new Rect(Screen.width * 0.7f, Screen.height * 0.5f, Screen.width * 0.2f, Screen.height * 0.1f);
-    Rect next = new Rect(Screen.width * 0.75f, Screen.height * 0.8f, Screen.width * 0.2f, Screen.height * 0.1f);
+    Rect screenTitle;
+    Rect easy;
+    Rect normal;
+    Rect hard;
+    Rect next;
 
     /// <summary>
     /// Text starts fully transparent and fades in.
@@ -32,15 +31,21 @@ public class SelectDifficulty : MonoBehaviour
 
     void Start()
     {
+        screenTitle = new Rect(0, Screen.height * 0.2f, Screen.width, Screen.height * 0.1f);
+        easy = new Rect(Screen.width * 0.1f, Screen.height * 0.5f, Screen.width * 0.2f, Screen.height * 0.1f);
+        normal = new Rect(Screen.width * 0.4f, Screen.height * 0.5f, Screen.width * 0.2f, Screen.height * 0.1f);
+        hard = new Rect(Screen.width * 0.7f, Screen.height * 0.5f, Screen.width * 0.2f, Screen.height * 0.1f);
+        next = new Rect(Screen.width * 0.75f, Screen.height * 0.8f, Screen.width * 0.2f, Screen.height * 0.1f);
+
         titleStyle.fontSize = (int)(Screen.height * 0.1f);
         tekstStyle.fontSize = (int)(Screen.height * 0.07f);
     }
 
     public void selectDifficulty()
     {
-        if (textColor.a < 1.0f)
+        if (textColor.a < 1.0f && Event.current.type == EventType.Repaint)
         {
-            // Fades in over 1.5 seconds; the clamp lets the exact equality test below become true.
+            // Fades in over 1.5 seconds, once a frame; the clamp lets the exact equality test below become true.
             textColor.a += (1.0f * Time.deltaTime) / 1.5f;
             if (textColor.a > 1.0f) textColor.a = 1.0f;
         }

@@ -41,9 +41,9 @@ public class ScreenTests : SceneTest
 	public void DifficultyTakesTapsOnlyAfterTheFadeIn(GameMode mode)
 	{
 		GameFlow flow = mode == GameMode.SINGLE_MATCH ? Scener.game("AnriA") : Scener.game("AnriA", "BlueA", GameDifficulty.NOT_SELECTED);
-		run(0.5f);
+		run(1);
 		Host.tapAt(0.8f, 0.55f);
-		run(1.5f);
+		run(1);
 		Assert.DoesNotContain("Next", Host.labels);
 
 		Host.tapAt(0.8f, 0.55f);
@@ -61,6 +61,7 @@ public class ScreenTests : SceneTest
 		countdown.countStyle = new GUIStyle();
 		run(0.1f);
 		countdown.activate();
+		int start = Host.frameCount;
 		var shown = new System.Collections.Generic.List<string>();
 		Assert.True(runUntil(() =>
 		{
@@ -69,6 +70,8 @@ public class ScreenTests : SceneTest
 			return countdown.isFinished();
 		}, 10));
 		Assert.Equal(new[] { "3", "2", "1" }, shown);
+		// A two second hold, then two seconds of fading for each digit.
+		Assert.InRange((Host.frameCount - start) * Scener.dt, 7.8f, 8.3f);
 	}
 
 	[Fact]

@@ -7,6 +7,7 @@ namespace UnityEngine
 		MouseUp = 1,
 		Repaint = 7,
 		repaint = 7,
+		Layout = 8,
 	}
 
 	public class Event
@@ -37,6 +38,8 @@ namespace UnityEngine
 		public static Color color = Color.white;
 		public static Color contentColor = Color.white;
 		public static Color backgroundColor = Color.white;
+		/// False makes buttons ignore taps.
+		public static bool enabled = true;
 
 		static void Record(Rect rect, string text, Texture texture, Color farge)
 		{
@@ -51,7 +54,7 @@ namespace UnityEngine
 
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
-			return Event.current.type == EventType.MouseUp && position.Contains(Event.current.mousePosition);
+			return enabled && Event.current.type == EventType.MouseUp && position.Contains(Event.current.mousePosition);
 		}
 
 		public static void DrawTexture(Rect position, Texture image)

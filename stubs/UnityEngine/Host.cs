@@ -80,14 +80,12 @@ namespace UnityEngine
 				call(mb, "Update");
 			if (tap != null)
 			{
-				Event.current.type = EventType.MouseUp;
 				Event.current.mousePosition = tap.Value;
 				tap = null;
-				gui();
+				gui(EventType.MouseUp);
 			}
 			drawn.Clear();
-			Event.current.type = EventType.Repaint;
-			gui();
+			gui(EventType.Repaint);
 		}
 
 		public static void clear()
@@ -101,12 +99,17 @@ namespace UnityEngine
 			Input.touches = new Touch[0];
 		}
 
-		static void gui()
+		/// As in Unity, every event's OnGUI pass is preceded by a Layout pass.
+		static void gui(EventType type)
 		{
-			foreach (MonoBehaviour mb in scripts().Where(m => m.started))
+			foreach (EventType t in new[] { EventType.Layout, type })
 			{
-				GUI.color = GUI.contentColor = GUI.backgroundColor = Color.white;
-				call(mb, "OnGUI");
+				Event.current.type = t;
+				foreach (MonoBehaviour mb in scripts().Where(m => m.started))
+				{
+					GUI.color = GUI.contentColor = GUI.backgroundColor = Color.white;
+					call(mb, "OnGUI");
+				}
 			}
 		}
 

@@ -50,7 +50,16 @@ namespace UnityEngine
 
 		internal Component Add(Type type)
 		{
-			Component c = (Component)Activator.CreateInstance(type);
+			Screen.iKonstruktor = true;
+			Component c;
+			try
+			{
+				c = (Component)Activator.CreateInstance(type);
+			}
+			finally
+			{
+				Screen.iKonstruktor = false;
+			}
 			c.gameObject = this;
 			components.Add(c);
 			return c;

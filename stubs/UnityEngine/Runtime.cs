@@ -4,10 +4,26 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	public class UnityException : System.Exception
+	{
+		public UnityException(string message) : base(message) { }
+	}
+
+	/// As in Unity, reading the size while a component is being built (a field initializer) throws.
 	public static class Screen
 	{
-		public static int width = 800;
-		public static int height = 480;
+		static int bredde = 800, hoyde = 480;
+		internal static bool iKonstruktor;
+
+		public static int width { get => les(bredde); set => bredde = value; }
+		public static int height { get => les(hoyde); set => hoyde = value; }
+
+		static int les(int verdi)
+		{
+			if (iKonstruktor)
+				throw new UnityException("Screen may not be read from a MonoBehaviour constructor or field initializer; read it in Awake or Start.");
+			return verdi;
+		}
 	}
 
 	public static class Time
