@@ -8,8 +8,8 @@ public class AIPlayer : Player
 	//Avstanden AI-en slår fra, i brøkdel av skjermbredden
 	private const float rekkevidde = 0.3f;
 	
-	private CharacterStateMachine enemyMI;
-	private CharacterAnimation enemyCa;
+	private CharacterStateMachine enemyStateMachine;
+	private CharacterAnimation enemyAnimation;
 	
 	private GameDifficulty difficulty;
 	private bool aiActive = false;
@@ -27,14 +27,14 @@ public class AIPlayer : Player
 		base.Start();
 	}
 	
-	public void setEnemy(CharacterSM enemy, CharacterStateMachine enemyMI, CharacterAnimation enemyCa)
+	public void setEnemy(CharacterSM enemy, CharacterStateMachine enemyStateMachine, CharacterAnimation enemyAnimation)
 	{
-		this.enemyMI = enemyMI;
-		this.enemyCa = enemyCa;
+		this.enemyStateMachine = enemyStateMachine;
+		this.enemyAnimation = enemyAnimation;
 		
 		//Karakterene holder seg på hver sin side av hverandre.
-		enemyCa.motstander = ca;
-		ca.motstander = enemyCa;
+		enemyAnimation.motstander = characterAnimation;
+		characterAnimation.motstander = enemyAnimation;
 	}
 	
 	public void setDifficulty(GameDifficulty d)
@@ -50,15 +50,15 @@ public class AIPlayer : Player
 	public void playKnockdownAnimation()
 	{
 		stopAI();
-		mI.goToState(character.knockdownStanding);
+		stateMachine.goToState(character.knockdownStanding);
 	}
 	
 	//Seiersposen venter til karakteren står i standingIdle igjen.
 	public void playVictoryAnimation()
 	{
 		stopAI();
-		if (mI.mState == character.standingIdle)
-			mI.goToState(character.victory);
+		if (stateMachine.mState == character.standingIdle)
+			stateMachine.goToState(character.victory);
 	}
 	
 	public override void reset()
@@ -107,12 +107,12 @@ public class AIPlayer : Player
 		
 		mInput.FORWARD = mInput.BACKWARD = ButtonState.NOT_PRESSED;
 		
-		if (enemyMI.mState.attackDamage > 0)
+		if (enemyStateMachine.mState.attackDamage > 0)
 		{
 			if (Random.Range(0, 100) < sjanse)
 				mInput.BACKWARD = ButtonState.PRESSED;
 		}
-		else if (ca.posX - enemyCa.posX > rekkevidde)
+		else if (characterAnimation.posX - enemyAnimation.posX > rekkevidde)
 		{
 			mInput.FORWARD = ButtonState.PRESSED;
 		}

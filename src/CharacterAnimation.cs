@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//Karakterens animasjonsspiller (ca): spiller av animasjonen til staten fra frame 0, flytter
+//Karakterens animasjonsspiller: spiller av animasjonen til staten fra frame 0, flytter
 //karakteren med hver frame som vises og tegner den.
 public class CharacterAnimation
 {

@@ -1,18 +1,18 @@
 using UnityEngine;
 
-//Karakterens tilstandsmaskin (mI): går mellom States etter knappene i MachineInput, eller når
+//Karakterens tilstandsmaskin: går mellom States etter knappene i MachineInput, eller når
 //animasjonen til staten er ferdig.
 public class CharacterStateMachine
 {
 	public State mState;
 	
 	private MachineInput input;
-	private CharacterAnimation ca;
+	private CharacterAnimation characterAnimation;
 	
-	public CharacterStateMachine(MachineInput input, CharacterAnimation ca)
+	public CharacterStateMachine(MachineInput input, CharacterAnimation characterAnimation)
 	{
 		this.input = input;
-		this.ca = ca;
+		this.characterAnimation = characterAnimation;
 	}
 	
 	//Starter ikke staten på nytt hvis karakteren allerede er i den.
@@ -22,13 +22,13 @@ public class CharacterStateMachine
 			return;
 		
 		mState = s;
-		ca.play(s.charAnim);
+		characterAnimation.play(s.charAnim);
 	}
 	
 	public void update()
 	{
-		ca.update();
-		bool ferdig = ca.isDone();
+		characterAnimation.update();
+		bool ferdig = characterAnimation.isDone();
 		
 		State neste = null;
 		if (mState.onlyAcceptInputAfterAnimationEnd == false || ferdig)

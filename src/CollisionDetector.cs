@@ -22,23 +22,23 @@ public class CollisionDetector : MonoBehaviour
 		if (treffA == null && treffB == null)
 			return;
 		
-		gameExecution.playerHit(treffA == null ? 0 : playerB.mI.mState.attackDamage, treffB == null ? 0 : playerA.mI.mState.attackDamage);
+		gameExecution.playerHit(treffA == null ? 0 : playerB.stateMachine.mState.attackDamage, treffB == null ? 0 : playerA.stateMachine.mState.attackDamage);
 		
-		playerA.mI.goToState(treffA);
-		playerB.mI.goToState(treffB);
+		playerA.stateMachine.goToState(treffA);
+		playerB.stateMachine.goToState(treffB);
 	}
 	
 	//Treff-staten angrepet sender offeret til, eller null uten treff.
 	private State treff(Player angriper, Player offer)
 	{
-		State angrep = angriper.mI.mState;
-		State forsvar = offer.mI.mState;
+		State angrep = angriper.stateMachine.mState;
+		State forsvar = offer.stateMachine.mState;
 		CharacterSM c = offer.character;
 		
 		if (angrep.attackDamage <= 0 || forsvar == c.block || (forsvar == c.duckStart && angrep.hitType == HitType.HIGH))
 			return null;
 		
-		if (angriper.ca.treffer(offer.ca) == false)
+		if (angriper.characterAnimation.treffer(offer.characterAnimation) == false)
 			return null;
 		
 		return angrep.hitType == HitType.HIGH ? c.hitHigh : c.hitMid;

@@ -89,7 +89,7 @@ public class GameFlow : MonoBehaviour
 			
 			// The AI receives the human's character, state machine and collision data, so the
 			// human must be spawned and active first.
-			aiPlayer.setEnemy(humanPlayer.character, humanPlayer.mI, humanPlayer.ca);
+			aiPlayer.setEnemy(humanPlayer.character, humanPlayer.stateMachine, humanPlayer.characterAnimation);
 			aiPlayer.setDifficulty(gameSettings.gameDifficulty);
 			
 			countdown.activate();
@@ -265,9 +265,9 @@ public class GameFlow : MonoBehaviour
 	{
 		// Players are built at runtime as new game objects with the component added by name, not
 		// from prefabs.
-		GameObject AIprefab = new GameObject();
-		AIprefab.AddComponent("AIPlayer");
-		aiPlayer = (AIPlayer)AIprefab.GetComponent("AIPlayer");
+		GameObject aiObject = new GameObject();
+		aiObject.AddComponent("AIPlayer");
+		aiPlayer = (AIPlayer)aiObject.GetComponent("AIPlayer");
 		aiPlayer.background = gameBackground;
 		aiPlayer.character = gameSettings.playerB;
 		aiPlayer.collisionDetector = collisionDetector;
@@ -275,9 +275,9 @@ public class GameFlow : MonoBehaviour
 	
 	private void spawnHumanPlayer()
 	{
-		GameObject Humanprefab = new GameObject();
-		Humanprefab.AddComponent("HumanPlayer");
-		humanPlayer = (HumanPlayer)Humanprefab.GetComponent("HumanPlayer");
+		GameObject humanObject = new GameObject();
+		humanObject.AddComponent("HumanPlayer");
+		humanPlayer = (HumanPlayer)humanObject.GetComponent("HumanPlayer");
 		humanPlayer.background = gameBackground;
 		humanPlayer.character = gameSettings.playerA;
 		humanPlayer.mInput = mInput;
@@ -308,20 +308,20 @@ public class GameFlow : MonoBehaviour
 		{
 			// The human's knockdown is set directly on its state machine; the AI uses its own
 			// method.
-			humanPlayer.mI.goToState(humanPlayer.character.knockdownStanding);
+			humanPlayer.stateMachine.goToState(humanPlayer.character.knockdownStanding);
 		}
 		else if(res == roundResult.DRAW)
 		{
 			aiPlayer.playKnockdownAnimation();
 			
-			humanPlayer.mI.goToState(humanPlayer.character.knockdownStanding);
+			humanPlayer.stateMachine.goToState(humanPlayer.character.knockdownStanding);
 		}
 		
 		// The human's victory pose waits until its state machine is back to standingIdle, so a
 		// running attack animation is not cut off.
-		if(res == roundResult.PLAYER_A_WINS && humanPlayer.mI.mState == humanPlayer.character.standingIdle)
+		if(res == roundResult.PLAYER_A_WINS && humanPlayer.stateMachine.mState == humanPlayer.character.standingIdle)
 		{
-			humanPlayer.mI.goToState(humanPlayer.character.victory);
+			humanPlayer.stateMachine.goToState(humanPlayer.character.victory);
 		}
 		else if(res == roundResult.PLAYER_B_WINS)
 		{

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//Felles for HumanPlayer og AIPlayer: karakteren med tilstandsmaskin (mI) og animasjonsspiller (ca).
+//Felles for HumanPlayer og AIPlayer: karakteren med tilstandsmaskin og animasjonsspiller.
 public abstract class Player : MonoBehaviour
 {
 	public GameBackground background;
@@ -8,8 +8,8 @@ public abstract class Player : MonoBehaviour
 	public MachineInput mInput;
 	public CollisionDetector collisionDetector;
 	
-	public CharacterStateMachine mI;
-	public CharacterAnimation ca;
+	public CharacterStateMachine stateMachine;
+	public CharacterAnimation characterAnimation;
 	
 	private bool active = false;
 	
@@ -18,26 +18,26 @@ public abstract class Player : MonoBehaviour
 	
 	protected virtual void Start()
 	{
-		ca = new CharacterAnimation(background, spillerB);
-		mI = new CharacterStateMachine(mInput, ca);
+		characterAnimation = new CharacterAnimation(background, spillerB);
+		stateMachine = new CharacterStateMachine(mInput, characterAnimation);
 		reset();
 	}
 	
 	protected virtual void Update()
 	{
 		if (active == true)
-			mI.update();
+			stateMachine.update();
 	}
 	
 	void OnGUI()
 	{
 		if (active == true && Event.current.type == EventType.Repaint)
-			ca.draw();
+			characterAnimation.draw();
 	}
 	
 	public bool isInitialized()
 	{
-		return mI != null;
+		return stateMachine != null;
 	}
 	
 	public void activate()
@@ -53,8 +53,8 @@ public abstract class Player : MonoBehaviour
 	//Tilbake til startplassen og startstaten.
 	public virtual void reset()
 	{
-		mI.mState = null;
-		mI.goToState(character.startState);
-		ca.posX = spillerB ? 0.8f : 0.2f;
+		stateMachine.mState = null;
+		stateMachine.goToState(character.startState);
+		characterAnimation.posX = spillerB ? 0.8f : 0.2f;
 	}
 }

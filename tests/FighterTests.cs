@@ -28,7 +28,7 @@ public class FighterTests : SceneTest
 		flow.gameBackground.activate();
 		human.activate();
 		ai.activate();
-		ai.setEnemy(a, human.mI, human.ca);
+		ai.setEnemy(a, human.stateMachine, human.characterAnimation);
 		ai.setDifficulty(GameDifficulty.NORMAL);
 		flow.gameExecution.activate();
 		flow.mInput.activate();
@@ -54,38 +54,38 @@ public class FighterTests : SceneTest
 	{
 		joystickRight(0.5f);
 		run(0.35f);
-		Assert.Same(a.walkForward, human.mI.mState);
-		human.mI.goToState(a.walkForward);
+		Assert.Same(a.walkForward, human.stateMachine.mState);
+		human.stateMachine.goToState(a.walkForward);
 		run(0.05f);
 		Assert.Contains(Host.drawn, d => d.texture == "AnriA/walkForward3");
 		run(0.2f);
-		Assert.Same(a.standingIdle, human.mI.mState);
+		Assert.Same(a.standingIdle, human.stateMachine.mState);
 
 		joystickRight(0.5f);
 		Host.tapAt(red, buttonY);
 		run(0.05f);
 		State punch = a.standingIdle.Red;
-		Assert.Same(punch, human.mI.mState);
-		Assert.True(runUntil(() => human.mI.mState != punch, 0.5f));
-		Assert.Same(a.standingIdle, human.mI.mState);
+		Assert.Same(punch, human.stateMachine.mState);
+		Assert.True(runUntil(() => human.stateMachine.mState != punch, 0.5f));
+		Assert.Same(a.standingIdle, human.stateMachine.mState);
 	}
 
 	[Fact]
 	public void WalkingMovesTowardTheOtherAndNeverPastItNorOffTheStage()
 	{
-		float start = human.ca.posX;
+		float start = human.characterAnimation.posX;
 		joystickRight(0.5f);
 		run(0.5f);
-		Assert.True(human.ca.posX > start);
+		Assert.True(human.characterAnimation.posX > start);
 		joystickRight(8);
 		run(8);
-		Assert.Equal(ai.ca.posX - 0.1f, human.ca.posX, 3);
+		Assert.Equal(ai.characterAnimation.posX - 0.1f, human.characterAnimation.posX, 3);
 
 		ai.mInput.BACKWARD = ButtonState.PRESSED;
 		Host.touch(0.02f, 0.75f, 20);
 		run(20);
-		Assert.Equal(flow.gameBackground.hoyreKant, ai.ca.posX, 3);
-		Assert.Equal(flow.gameBackground.venstreKant, human.ca.posX, 3);
+		Assert.Equal(flow.gameBackground.hoyreKant, ai.characterAnimation.posX, 3);
+		Assert.Equal(flow.gameBackground.venstreKant, human.characterAnimation.posX, 3);
 	}
 
 	[Fact]
@@ -94,19 +94,19 @@ public class FighterTests : SceneTest
 		joystickRight(3);
 		run(3);
 		Host.tapAt(red, buttonY);
-		Assert.True(runUntil(() => ai.mI.mState == b.hitHigh, 0.5f));
+		Assert.True(runUntil(() => ai.stateMachine.mState == b.hitHigh, 0.5f));
 		run(0.05f);
 		Assert.Equal(100, health()[0]);
 		Assert.True(health()[1] < 100);
 
 		run(1);
 		Host.tapAt(blue, buttonY);
-		Assert.True(runUntil(() => ai.mI.mState == b.hitMid, 0.5f));
+		Assert.True(runUntil(() => ai.stateMachine.mState == b.hitMid, 0.5f));
 
 		joystickRight(30);
 		Assert.True(runUntil(() =>
 		{
-			if (human.mI.mState.attackDamage == 0 && ai.ca.posX - human.ca.posX < 0.4f)
+			if (human.stateMachine.mState.attackDamage == 0 && ai.characterAnimation.posX - human.characterAnimation.posX < 0.4f)
 				Host.tapAt(red, buttonY);
 			return flow.gameExecution.checkIfRoundOver() != roundResult.NOT_OVER;
 		}, 30));
@@ -122,7 +122,7 @@ public class FighterTests : SceneTest
 		run(0.1f);
 		Host.tapAt(red, buttonY);
 		run(0.5f);
-		Assert.Same(b.block, ai.mI.mState);
+		Assert.Same(b.block, ai.stateMachine.mState);
 		Assert.Equal(100, health()[1]);
 
 		ai.mInput.BACKWARD = ButtonState.NOT_PRESSED;
@@ -130,11 +130,11 @@ public class FighterTests : SceneTest
 		run(0.5f);
 		Host.tapAt(red, buttonY);
 		run(0.5f);
-		Assert.Same(b.duckStart, ai.mI.mState);
+		Assert.Same(b.duckStart, ai.stateMachine.mState);
 		Assert.Equal(100, health()[1]);
 
 		Host.tapAt(blue, buttonY);
-		Assert.True(runUntil(() => ai.mI.mState == b.hitMid, 0.5f));
+		Assert.True(runUntil(() => ai.stateMachine.mState == b.hitMid, 0.5f));
 	}
 
 	[Theory]
@@ -161,14 +161,14 @@ public class FighterTests : SceneTest
 	public void AiClosesInAndAttacksOnlyAfterStartAIAndUntilReset()
 	{
 		run(3);
-		Assert.Equal(0.8f, ai.ca.posX);
+		Assert.Equal(0.8f, ai.characterAnimation.posX);
 		ai.startAI();
 		Assert.True(runUntil(() => health()[0] < 100, 8));
-		Assert.True(ai.ca.posX < 0.8f);
+		Assert.True(ai.characterAnimation.posX < 0.8f);
 
 		ai.reset();
 		run(3);
-		Assert.Equal(0.8f, ai.ca.posX);
+		Assert.Equal(0.8f, ai.characterAnimation.posX);
 	}
 
 	[Fact]
@@ -184,9 +184,9 @@ public class FighterTests : SceneTest
 			State last = null;
 			runUntil(() =>
 			{
-				if (ai.mI.mState != last && ai.mI.mState.attackDamage > 0)
+				if (ai.stateMachine.mState != last && ai.stateMachine.mState.attackDamage > 0)
 					n++;
-				last = ai.mI.mState;
+				last = ai.stateMachine.mState;
 				return false;
 			}, 20);
 			return n;
