@@ -45,7 +45,7 @@ public class SelectCharacter : MonoBehaviour
 
         // Margin scales with width, 8 pixels per 1024 of screen width; at 2048 wide that is 16
         // pixels on each side.
-        float xOffset = ((float)Screen.width * 8.0f) * (1.0f/(float)1024);
+        float xOffset = Screen.width * 8.0f / 1024;
         // Twelve equal columns fill what is left, so at 2048 wide each box is (2048 - 32) / 12 =
         // 168 pixels.
         float boxWidth = (Screen.width - 2 * xOffset) / 12.0f;

@@ -79,13 +79,11 @@ public class ShowRoundResult : MonoBehaviour
         // A match win in best of three, two wins, takes precedence over the round result.
         if (rules == GameRules.BEST_OF_3 && playerAwins >= 2)
         {
-            string name = gameFlow.gameSettings.playerA.name;
-            GUI.Label(textArea, name + " wins match", textStyle);
+            GUI.Label(textArea, gameFlow.gameSettings.playerA.name + " wins match", textStyle);
         }
         else if (rules == GameRules.BEST_OF_3 && playerBwins >= 2)
         {
-            string name = gameFlow.gameSettings.playerB.name;
-            GUI.Label(textArea, name + " wins match", textStyle);
+            GUI.Label(textArea, gameFlow.gameSettings.playerB.name + " wins match", textStyle);
         }
         else if (resultat == roundResult.DRAW)
         {
